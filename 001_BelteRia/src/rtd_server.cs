@@ -73,7 +73,7 @@ namespace BelteRia
                 if (!isExpired)
                 {
                     this.sess = new MySession(this);
-                    this.sess.Start("203.0.113.10:443", dat[0], dat[1]);
+                    this.sess.Start(Environment.GetEnvironmentVariable("MDC_DOMAIN") ?? "203.0.113.10:443", dat[0], dat[1]);
 
 
                     // Waits with no timeout; start does not return until the session reports READY
@@ -138,7 +138,7 @@ namespace BelteRia
             if(!has_product)
             {
                 // 訂閱商品
-                this.sess.QuotationSubscribe(excg, new string[] { comm }, MdcCSApi.QuotationType._2_Deal);
+                this.sess.QuotationSubscribe(excg, new string[] { comm }, MdcCSApi.QuotationType.Deal);
                 // 加到 list
                 this.ordered_products.Add(new product(excg, comm, topic, type));
                 return string.Format("新增訂閱商品 {0}, 類別 {1}", comm, type);
@@ -170,17 +170,17 @@ namespace BelteRia
         public void delegate_OnConnectionState(MdcCSApi.ConnectionState state, string description)
         {
             // Handshaking is an intermediate state, so ServerStart keeps waiting.
-            if (state == MdcCSApi.ConnectionState.HANDSHAKING)
+            if (state == MdcCSApi.ConnectionState.Logoning)
                 return;
 
-            if (state == MdcCSApi.ConnectionState.READY)
+            if (state == MdcCSApi.ConnectionState.Complete)
             {
                 this._state = state;
                 event_1.Set();
                 return;
             }
 
-            else if (state >= MdcCSApi.ConnectionState.HANDSHAKE_FAILED)
+            else if (state >= MdcCSApi.ConnectionState.LogonFail)
             {
                 //set status
                 this._state = state;

@@ -1,5 +1,6 @@
 using MdcCSApi;
 using System;
+using System.Runtime.InteropServices;
 
 namespace MdcCSApi
 {
@@ -76,5 +77,33 @@ namespace MdcCSApi
 
         // 賣價
         Ask = 5
+    }
+
+    /// <summary>
+    /// Laid out like Mdcs_Quot_Basic: the flag first, then one field per QuotColumnDeal bit in bit
+    /// order, packed to 4 as on the native side.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 4)]
+    public struct Mdcs_Quot_Deal
+    {
+        public Mdcs_Quot_FlagBase<QuotColumnDeal> _flag;
+        public int Date;
+        public int Time;
+        public double LastPrice;
+        public double OpenPrice;
+        public TradeCondition TradeCondition;
+        public double Amount;
+        public double TotalAmount;
+        public double HighestPrice;
+        public double LowestPrice;
+        public uint Volume;
+        public uint TotalVolume;
+        public uint OpenInterest;
+        public uint OutStandingVolume;
+        public PriceInDepth PriceInDepth;
+        public double BidPrice;
+        public double AskPrice;
+        public uint BidVolume;
+        public uint AskVolume;
     }
 }

@@ -206,6 +206,60 @@ namespace MdcCSApi
     }
 
     /// <summary>
+    /// 交易所訊息
+    /// </summary>
+    public class Exchange
+    {
+        public string Abbr;
+        public string Name;
+        public ExchOrderType OrderType;
+
+        internal Exchange(IntPtr pExchange)
+        {
+            var m_Exchange = (Mdcs_Exchange)Marshal.PtrToStructure(pExchange, typeof(Mdcs_Exchange));
+            this.Abbr = m_Exchange.Abbr;
+            this.Name = System.Text.Encoding.UTF8.GetString(ApiEntry.FixNull(m_Exchange.Name));
+            this.OrderType = m_Exchange.OrderType;
+        }
+    }
+
+    /// <summary>
+    /// 商品類別訊息
+    /// </summary>
+    public class CommodityRoot
+    {
+        public string ExchangeAbbr;
+        public string Abbr;
+        public string Name;
+        public string TargetExchCode;
+        public string TargetCommCode;
+        public double ContractMultiplier;
+        public string Currency;
+        public double Fee;
+        public double TransactionTax;
+        public int BoardLot;
+        public CommodityCategory Category;
+        public short Utc;
+
+        internal CommodityRoot(IntPtr pCommodityRoot)
+        {
+            var m_CommodityRoot = (Mdcs_CommodityRoot)Marshal.PtrToStructure(pCommodityRoot, typeof(Mdcs_CommodityRoot));
+            this.ExchangeAbbr = m_CommodityRoot.ExchangeAbbr;
+            this.Abbr = m_CommodityRoot.Abbr;
+            this.Name = System.Text.Encoding.UTF8.GetString(ApiEntry.FixNull(m_CommodityRoot.Name));
+            this.TargetExchCode = m_CommodityRoot.TargetExchCode;
+            this.TargetCommCode = m_CommodityRoot.TargetCommCode;
+            this.ContractMultiplier = m_CommodityRoot.ContractMultiplier;
+            this.Currency = m_CommodityRoot.Currency;
+            this.Fee = m_CommodityRoot.Fee;
+            this.TransactionTax = m_CommodityRoot.TransactionTax;
+            this.BoardLot = m_CommodityRoot.BoardLot;
+            this.Category = m_CommodityRoot.Category;
+            this.Utc = m_CommodityRoot.Utc;
+        }
+    }
+
+    /// <summary>
     /// 商品查詢資訊回應
     /// </summary>
     public class CommodityResponse
