@@ -24,7 +24,7 @@ namespace BelteRia
         MdcCSApi.ConnectionState _state;
         ExcelRtdServer.Topic topic_update_time;
         /// <summary>
-        /// Static: ServerStart blocks on it until a connection callback reports READY or a failure.
+        /// Static: ServerStart blocks on it until a connection callback reports Complete or a failure.
         /// </summary>
         static AutoResetEvent event_1 = new AutoResetEvent(false);
 
@@ -76,7 +76,7 @@ namespace BelteRia
                     this.sess.Start(Environment.GetEnvironmentVariable("MDC_DOMAIN") ?? "203.0.113.10:443", dat[0], dat[1]);
 
 
-                    // Waits with no timeout; start does not return until the session reports READY
+                    // Waits with no timeout; start does not return until the session reports Complete
                     // or a failure.
                     event_1.WaitOne();
 
@@ -169,7 +169,7 @@ namespace BelteRia
         }
         public void delegate_OnConnectionState(MdcCSApi.ConnectionState state, string description)
         {
-            // Handshaking is an intermediate state, so ServerStart keeps waiting.
+            // Logoning is an intermediate state, so ServerStart keeps waiting.
             if (state == MdcCSApi.ConnectionState.Logoning)
                 return;
 
