@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
 using System.Threading.Tasks;
 using BelteRia;
 using ExcelDna.Integration.Rtd;
@@ -69,6 +71,7 @@ namespace Tests
 
                 RtdHost.Quit();
                 Assert.Empty(Manager.Global.Connections);
+                Assert.Equal("新增訂閱商品 TXF, 類別 LastPrice", Cell("A1", "TWF", "TXF", "LastPrice"));
             }
             var lines = File.ReadAllText(log);
             foreach (var step in new[] { "====== ++ ServerStart() ======", "-- ServerStart() success", "++ ConnectData(), topicId:", "++ ServerTerminate()", "-- Close Session" })
@@ -78,13 +81,39 @@ namespace Tests
         }
 
         [Fact]
-        public void Start_fails_without_config_dat_or_with_a_malformed_expiry_line()
+        public void Quotations_update_cells_while_new_cells_connect()
+        {
+            File.WriteAllLines(config, new[] { "demo", "secret" });
+            using (var server = new QuoteServer())
+            {
+                Environment.SetEnvironmentVariable("MDC_DOMAIN", server.Domain);
+                Cell("A1", "TWF", "TXF", "LastPrice");
+                var rtd = Server();
+                var quote = (Mdcs_Quotation)FormatterServices.GetUninitializedObject(typeof(Mdcs_Quotation));
+                typeof(Mdcs_Quotation).GetProperty("Commodity").SetValue(quote, "TXF");
+                var stop = new ManualResetEventSlim();
+                var feed = Task.Run(() => { while (!stop.IsSet) { rtd.delegate_OnQuotationChange(quote, QuotationState.Realtime); } });
+                for (int i = 0; i < 200; ++i) { Cell("B" + i, "TWF", i % 2 == 0 ? "TXF" : "C" + i, "Volume" + i); }
+                stop.Set();
+                feed.Wait();
+            }
+        }
+
+        [Fact]
+        public void Start_fails_without_config_dat_with_a_malformed_expiry_line_or_a_refused_logon()
         {
             Assert.Equal(RtdHost.ErrorValue, Cell("A1", "TWF", "TXF", "LastPrice"));
             RtdHost.Quit();
             File.WriteAllLines(config, new[] { "demo", "secret", "not-a-date" });
             Assert.Equal(RtdHost.ErrorValue, Cell("A1", "TWF", "TXF", "LastPrice"));
-            Assert.Equal(2, File.ReadAllLines(log).Count(l => l.EndsWith("-- ServerStart() fail")));
+            RtdHost.Quit();
+            File.WriteAllLines(config, new[] { "", "secret" });
+            using (var server = new QuoteServer())
+            {
+                Environment.SetEnvironmentVariable("MDC_DOMAIN", server.Domain);
+                Assert.Equal(RtdHost.ErrorValue, Cell("A1", "TWF", "TXF", "LastPrice"));
+            }
+            Assert.Equal(3, File.ReadAllLines(log).Count(l => l.EndsWith("-- ServerStart() fail")));
         }
 
         static rtd_server Server()

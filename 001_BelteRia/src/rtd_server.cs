@@ -73,6 +73,8 @@ namespace BelteRia
                 if (!isExpired)
                 {
                     this.sess = new MySession(this);
+                    // A close of an earlier server in this process leaves the static event set.
+                    event_1.Reset();
                     this.sess.Start(Environment.GetEnvironmentVariable("MDC_DOMAIN") ?? "203.0.113.10:443", dat[0], dat[1]);
 
 
@@ -80,6 +82,13 @@ namespace BelteRia
                     // or a failure.
                     event_1.WaitOne();
 
+                    if (this._state != MdcCSApi.ConnectionState.Complete)
+                    {
+                        this.WriteLog(string.Format("session start fail w/{0}", this._state));
+                        this.sess.Close();
+                        this.WriteLog("-- ServerStart() fail");
+                        return false;
+                    }
                 }
 
                 this.WriteLog("-- ServerStart() success");
@@ -123,7 +132,8 @@ namespace BelteRia
 
             // 是否可以在 list 裡面找到這個商品
             bool has_product = false;
-            // Products are matched by commodity name alone.
+            // Products are matched by commodity name alone; the feed thread reads the same lists.
+            lock (this.ordered_products)
             foreach (product prod in this.ordered_products)
             {
                 if(prod.comm == comm)
@@ -140,7 +150,7 @@ namespace BelteRia
                 // 訂閱商品
                 this.sess.QuotationSubscribe(excg, new string[] { comm }, MdcCSApi.QuotationType.Deal);
                 // 加到 list
-                this.ordered_products.Add(new product(excg, comm, topic, type));
+                lock (this.ordered_products) { this.ordered_products.Add(new product(excg, comm, topic, type)); }
                 return string.Format("新增訂閱商品 {0}, 類別 {1}", comm, type);
             }
 
@@ -149,12 +159,17 @@ namespace BelteRia
         }
 
         /// <summary>
-        /// Only the topic list is updated; the topic stays in its product's dictionary and
-        /// subscription.
+        /// The topic leaves the topic list and its product's dictionary; the commodity stays
+        /// subscribed, so a later cell of it joins the existing product.
         /// </summary>
         protected override void DisconnectData(ExcelRtdServer.Topic topic)
         {
             this.topics.Remove(topic);
+            lock (this.ordered_products)
+            foreach (product prod in this.ordered_products)
+            {
+                prod.dict_topic_type.Remove(topic);
+            }
         }
         protected override void ServerTerminate()
         {
@@ -193,8 +208,9 @@ namespace BelteRia
             // Every quotation, for any commodity, refreshes the heartbeat cell.
             if (this.topic_update_time != null)
             {
-                this.topic_update_time.UpdateValue("update@ " + DateTime.Now.ToString("hh:mm:ss.fff"));
+                this.topic_update_time.UpdateValue("update@ " + DateTime.Now.ToString("HH:mm:ss.fff"));
             }
+            lock (this.ordered_products)
             foreach (product prod in this.ordered_products)
             {
                 if (prod.comm == Quotation.Commodity)
