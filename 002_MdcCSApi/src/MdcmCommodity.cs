@@ -38,6 +38,7 @@ namespace MdcCSApi
             CreateDate = ApiEntry.YYYYMMDDtoDate(m_Commodity.CreateDate);
             ExpireDate = ApiEntry.YYYYMMDDtoDate(m_Commodity.ExpireDate);
             DeliveryYM = m_Commodity.DeliveryYM;
+            DepthDeep = m_Commodity.DepthDeep;
             RealtimeDataType = m_Commodity.RealtimeDataType;
             HistoryDataType = m_Commodity.HistoryDataType;
             StrikePrice = m_Commodity.StrikePrice;
@@ -58,7 +59,7 @@ namespace MdcCSApi
         public DateTime ExpireDate { get; internal set; }
         public Int32 DeliveryYM { get; internal set; }
         /// <summary>
-        /// DepthDeep is never set by Setup, so it keeps its default of 0.
+        /// The depth dock count.
         /// </summary>
         public Int32 DepthDeep { get; internal set; }
         public DataType RealtimeDataType { get; internal set; }

@@ -137,8 +137,9 @@ namespace MdcCSApi
         /// </summary>
         public int BoardLot;
         /// <summary>
-        /// 緩衝區
+        /// 緩衝區; a serialized copy does not share it, so only this object frees it
         /// </summary>
+        [NonSerialized]
         internal IntPtr ptr_;
         /// <summary>
         /// 履約價
