@@ -26,7 +26,7 @@ namespace BelteRia
         /// <summary>
         /// Static: ServerStart blocks on it until a connection callback reports Complete or a failure.
         /// </summary>
-        static AutoResetEvent event_1 = new AutoResetEvent(false);
+        static AutoResetEvent start_done = new AutoResetEvent(false);
 
         /// <summary>
         /// Stays false when config.dat has fewer than three lines, so no expiry check is made then.
@@ -74,13 +74,13 @@ namespace BelteRia
                 {
                     this.sess = new MySession(this);
                     // A close of an earlier server in this process leaves the static event set.
-                    event_1.Reset();
+                    start_done.Reset();
                     this.sess.Start(Environment.GetEnvironmentVariable("MDC_DOMAIN") ?? "203.0.113.10:443", dat[0], dat[1]);
 
 
                     // Waits with no timeout; start does not return until the session reports Complete
                     // or a failure.
-                    event_1.WaitOne();
+                    start_done.WaitOne();
 
                     if (this._state != MdcCSApi.ConnectionState.Complete)
                     {
@@ -191,7 +191,7 @@ namespace BelteRia
             if (state == MdcCSApi.ConnectionState.Complete)
             {
                 this._state = state;
-                event_1.Set();
+                start_done.Set();
                 return;
             }
 
@@ -200,7 +200,7 @@ namespace BelteRia
                 //set status
                 this._state = state;
                 // release lock
-                event_1.Set();
+                start_done.Set();
             }
         }
         public void delegate_OnQuotationChange(MdcCSApi.Mdcs_Quotation Quotation, MdcCSApi.QuotationState State)
