@@ -38,7 +38,7 @@ namespace Tests
         static object Cell(string cell, string exchange, string comm, string type)
         {
             RtdHost.Caller = cell;
-            var call = Task.Run(() => my_functions.GetCurrentTime(exchange, comm, type));
+            var call = Task.Run(() => my_functions.BeldezoRTD(exchange, comm, type));
             Assert.True(call.Wait(TimeSpan.FromSeconds(20)), "RTD call did not return");
             return call.Result;
         }

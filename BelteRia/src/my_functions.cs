@@ -12,17 +12,14 @@ namespace BelteRia
         /// ConnectData.
         /// </summary>
         [ExcelFunction(Name = "Beldezo.RTD", Description = "Beldezo RTD Function", Category = "Beldezo RTD Function")]
-        public static object GetCurrentTime(string exchange, string comm, string type)
+        public static object BeldezoRTD(string exchange, string comm, string type)
         {
             // Must match the server class's full name so Excel-DNA can route the call to
             // rtd_server.
             const string progID = "BelteRia.rtd_server";
             string machine = null;
             string[] parameters = new string[] { exchange, comm, type };
-            object result;
-            result = XlCall.RTD(progID, machine, parameters);
-
-            return result;
+            return XlCall.RTD(progID, machine, parameters);
         }
     }
 }
