@@ -185,7 +185,7 @@ namespace MdcCSApi
             this.Code = m_Commodity.Code;
             this.Name = System.Text.Encoding.UTF8.GetString(ApiEntry.FixNull(m_Commodity.Name));
             this.CommRootAbbr = m_Commodity.CommRootAbbr;
-            this.DeliveryYM = (int)m_Commodity.DeliveryYM;
+            this.DeliveryYM = m_Commodity.DeliveryYM;
             this.OrgContractDate = ApiEntry.YYYYMMDDtoDate(m_Commodity.OrgContractDate);
             this.CreateDate = ApiEntry.YYYYMMDDtoDate(m_Commodity.CreateDate);
             this.SettlementDate = ApiEntry.YYYYMMDDtoDate(m_Commodity.SettlementDate);
