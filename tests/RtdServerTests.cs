@@ -92,7 +92,7 @@ namespace Tests
                 var quote = (Mdcs_Quotation)FormatterServices.GetUninitializedObject(typeof(Mdcs_Quotation));
                 typeof(Mdcs_Quotation).GetProperty("Commodity").SetValue(quote, "TXF");
                 var stop = new ManualResetEventSlim();
-                var feed = Task.Run(() => { while (!stop.IsSet) { rtd.delegate_OnQuotationChange(quote, QuotationState.Realtime); } });
+                var feed = Task.Run(() => { while (!stop.IsSet) { rtd.delegate_OnQuotationChange(quote, QuotationState.Realtime); Thread.Yield(); } });
                 for (int i = 0; i < 200; ++i) { Cell("B" + i, "TWF", i % 2 == 0 ? "TXF" : "C" + i, "Volume" + i); }
                 stop.Set();
                 feed.Wait();
